@@ -54,10 +54,11 @@ public class GUIController : SingletonBehaviour<GUIController>
 
     public void RestorePurchases()
     {
+        PaymentManager.restorePurchases();
     }
     public void FreeGames()
     {
-
+        AdsManager.instance.ShowAd(AdsManager.AdPlacement.FreeGames);
     }
 
     /// <summary>
@@ -96,6 +97,7 @@ public class GUIController : SingletonBehaviour<GUIController>
     public void BuyUnlockAllCars()
     {
         productId = "com.valnodex.dronecityracing.free.unlockcar";
+        IOSDialog.Create("Unlock all cars", "Do you want to unlock all cars?").OnComplete += onAaaClose;
     }
 
     /// <summary>
@@ -118,14 +120,14 @@ public class GUIController : SingletonBehaviour<GUIController>
         HideBuyMenu();
     }
     /// <summary>
-    /// Both 8-second timers are scheduled and then at once cancelled by HideBuyCrashProtections,
-    /// which also ends the game, so the panel is never left showing.
+    /// Shows the offer for 8 seconds; then the timers close it and end the game, unless a purchase
+    /// or its No-thanks button (HideBuyCrashProtections) comes first.
     /// </summary>
     public void ShowBuyCrashProtections()
     {
         Invoke("HideBuyCrashProtections", 8);
         Invoke("DoGameOver", 8);
-        HideBuyCrashProtections();
+        panelBuyCrashProtections.SetActive(true);
     }
     public void HideBuyCrashProtections()
     {
@@ -144,11 +146,13 @@ public class GUIController : SingletonBehaviour<GUIController>
     public void Buy3CrashProtections()
     {
         productId = "com.valnodex.dronecityracing.free.threeprotections";
+        IOSDialog.Create("Crash protections", "Do you want to buy 3 crash protections?").OnComplete += onBbbClose;
     }
 
     public void BuyUnlimitedCrashProtections()
     {
         productId = "com.valnodex.dronecityracing.free.unlimitedprotection";
+        IOSDialog.Create("Crash protections", "Do you want to buy unlimited crash protections?").OnComplete += onBbbClose;
     }
     /// <summary>
     /// A NO answer restores Time.timeScale to 1; a YES leaves it unchanged.
@@ -335,6 +339,7 @@ public class GUIController : SingletonBehaviour<GUIController>
 
     public void ShowRewardAds()
     {
+        AdsManager.instance.ShowAd(AdsManager.AdPlacement.Reward);
     }
 
     /// <summary>
