@@ -72,11 +72,8 @@ namespace UnityEngine
         // The rotation whose forward points along direction, with its up as close to up as can be.
         internal static Quaternion Look(Vector3 direction, Vector3 up)
         {
-            if (direction.n.LengthSquared() < 1e-12f) return identity;
             N.Vector3 f = N.Vector3.Normalize(direction.n);
-            N.Vector3 r = N.Vector3.Cross(up.n, f);
-            if (r.LengthSquared() < 1e-12f) r = N.Vector3.Cross(N.Vector3.UnitZ, f);
-            r = N.Vector3.Normalize(r);
+            N.Vector3 r = N.Vector3.Normalize(N.Vector3.Cross(up.n, f));
             N.Vector3 u = N.Vector3.Cross(f, r);
             N.Matrix4x4 m = new N.Matrix4x4(r.X, r.Y, r.Z, 0, u.X, u.Y, u.Z, 0, f.X, f.Y, f.Z, 0, 0, 0, 0, 1);
             return new Quaternion(N.Quaternion.CreateFromRotationMatrix(m));

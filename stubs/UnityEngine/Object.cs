@@ -26,16 +26,6 @@ namespace UnityEngine
             return !(a == b);
         }
 
-        public override bool Equals(object o)
-        {
-            return base.Equals(o);
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
-        }
-
         // Placeholder prefabs carry no behaviours: the copy is a plain object at that place.
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
