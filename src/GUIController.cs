@@ -97,14 +97,14 @@ public class GUIController : SingletonBehaviour<GUIController>
     public void BuyUnlockAllCars()
     {
         productId = "com.valnodex.dronecityracing.free.unlockcar";
-        IOSDialog.Create("Unlock all cars", "Do you want to unlock all cars?").OnComplete += onAaaClose;
+        IOSDialog.Create("Unlock all cars", "Do you want to unlock all cars?").OnComplete += onUnlockCarsDialogClose;
     }
 
     /// <summary>
     /// Only YES starts a purchase, using whichever productId was last set by a Buy button; the buy
     /// menu is hidden for either answer.
     /// </summary>
-    void onAaaClose(IOSDialogResult result)
+    void onUnlockCarsDialogClose(IOSDialogResult result)
     {
         switch (result)
         {
@@ -146,18 +146,18 @@ public class GUIController : SingletonBehaviour<GUIController>
     public void Buy3CrashProtections()
     {
         productId = "com.valnodex.dronecityracing.free.threeprotections";
-        IOSDialog.Create("Crash protections", "Do you want to buy 3 crash protections?").OnComplete += onBbbClose;
+        IOSDialog.Create("Crash protections", "Do you want to buy 3 crash protections?").OnComplete += onCrashProtectionsDialogClose;
     }
 
     public void BuyUnlimitedCrashProtections()
     {
         productId = "com.valnodex.dronecityracing.free.unlimitedprotection";
-        IOSDialog.Create("Crash protections", "Do you want to buy unlimited crash protections?").OnComplete += onBbbClose;
+        IOSDialog.Create("Crash protections", "Do you want to buy unlimited crash protections?").OnComplete += onCrashProtectionsDialogClose;
     }
     /// <summary>
     /// A NO answer restores Time.timeScale to 1; a YES leaves it unchanged.
     /// </summary>
-    void onBbbClose(IOSDialogResult result)
+    void onCrashProtectionsDialogClose(IOSDialogResult result)
     {
         switch (result)
         {
