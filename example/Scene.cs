@@ -53,7 +53,7 @@ public static class Scene
 
         // The vehicles and the race
         GameManager manager = Make("GameManager").AddComponent<GameManager>();
-        manager.unlockedAstronauts = new bool[] { true, false, false };
+        manager.unlockedCars = new bool[] { true, false, false };
         manager.CrashProtections = 1;
         manager.spawnPoint = Make("Spawn Point").transform;
         manager.spawnPoint.gameObject.AddComponent<Vis>();

@@ -87,9 +87,9 @@ public class GUIController : SingletonBehaviour<GUIController>
     /// </summary>
     public void UnlockAllCars()
     {
-        for (int i = 0; i < GameManager.instance.unlockedAstronauts.Length; i++)
+        for (int i = 0; i < GameManager.instance.unlockedCars.Length; i++)
         {
-            GameManager.instance.UnlockAstronaut(i);
+            GameManager.instance.UnlockCar(i);
             SetUnLock(i);
         }
     }
@@ -356,7 +356,7 @@ public class GUIController : SingletonBehaviour<GUIController>
 
             if (GameManager.instance.selectedMotor < 0)
             {
-                GameManager.instance.selectedMotor = GameManager.instance.unlockedAstronauts.Length - 1;
+                GameManager.instance.selectedMotor = GameManager.instance.unlockedCars.Length - 1;
             }
 
             LoadingLstCar.transform.FindChild("Bike " + GameManager.instance.selectedMotor).gameObject.SetActive(true);
@@ -375,14 +375,14 @@ public class GUIController : SingletonBehaviour<GUIController>
     /// </summary>
     public void NextCar()
     {
-        if (GameManager.instance.selectedMotor <= GameManager.instance.unlockedAstronauts.Length - 1)
+        if (GameManager.instance.selectedMotor <= GameManager.instance.unlockedCars.Length - 1)
         {
             LoadingLstCar.transform.FindChild("Bike " + GameManager.instance.selectedMotor).gameObject.SetActive(false);
             LoadingLstCar.transform.FindChild("select " + GameManager.instance.selectedMotor).gameObject.SetActive(false);
 
             GameManager.instance.selectedMotor++;
 
-            if (GameManager.instance.selectedMotor > GameManager.instance.unlockedAstronauts.Length - 1)
+            if (GameManager.instance.selectedMotor > GameManager.instance.unlockedCars.Length - 1)
             {
                 GameManager.instance.selectedMotor = 0;
             }
@@ -402,7 +402,7 @@ public class GUIController : SingletonBehaviour<GUIController>
     /// </summary>
     void SetUnLock(int index)
     {
-        ButtonLstCar.transform.FindChild("Button - Unlock").gameObject.SetActive(!GameManager.instance.unlockedAstronauts[index]);
-        LoadingLstCar.transform.FindChild("Bike " + index).gameObject.transform.FindChild("Label").gameObject.SetActive(!GameManager.instance.unlockedAstronauts[index]);
+        ButtonLstCar.transform.FindChild("Button - Unlock").gameObject.SetActive(!GameManager.instance.unlockedCars[index]);
+        LoadingLstCar.transform.FindChild("Bike " + index).gameObject.transform.FindChild("Label").gameObject.SetActive(!GameManager.instance.unlockedCars[index]);
     }
 }

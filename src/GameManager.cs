@@ -12,7 +12,7 @@ public class GameManager : SingletonBehaviour<GameManager>
 
     public GameObject[] bikes;              // One scene object per vehicle, inactive until raced
     public Transform spawnPoint;            // Where every race starts
-    public bool[] unlockedAstronauts;       // Which vehicles may be raced
+    public bool[] unlockedCars;             // Which vehicles may be raced
     public int CrashProtections;            // Respawns left; -1 is unlimited
     public int selectedMotor;               // The vehicle the next race uses
 
@@ -24,7 +24,7 @@ public class GameManager : SingletonBehaviour<GameManager>
     /// </summary>
     public void StartGame()
     {
-        if (!unlockedAstronauts[selectedMotor]) return;
+        if (!unlockedCars[selectedMotor]) return;
 
         bike = bikes[selectedMotor];
         bike.transform.position = spawnPoint.position;
@@ -67,8 +67,8 @@ public class GameManager : SingletonBehaviour<GameManager>
         selectedMotor = index;
     }
 
-    public void UnlockAstronaut(int index)
+    public void UnlockCar(int index)
     {
-        unlockedAstronauts[index] = true;
+        unlockedCars[index] = true;
     }
 }

@@ -190,7 +190,7 @@ public class JobTests : Game
         Do("click DisplayBuyMenu", "click BuyUnlockAllCars", "answer yes");
         Assert.Contains("Popup: Unlock all cars", output.ToString());
         Assert.Contains("unlockcar not paid", output.ToString());
-        Assert.False(Shown("BuyMenu") || GameManager.instance.unlockedAstronauts[1]);
+        Assert.False(Shown("BuyMenu") || GameManager.instance.unlockedCars[1]);
         IOSStore.paying = true;
         Do("click Buy3CrashProtections", "answer no");
         Assert.Equal(1, GameManager.instance.CrashProtections);

@@ -68,7 +68,7 @@ public class RuleTests : Game
     {
         IOSStore.paying = true;
         Do("click NextCar", "click BuyUnlockAllCars", "answer yes");
-        Assert.Equal(new[] { true, true, true }, GameManager.instance.unlockedAstronauts);
+        Assert.Equal(new[] { true, true, true }, GameManager.instance.unlockedCars);
         Assert.False(Shown("Button - Unlock") || Shown("Label"));
         Do("play");
         Assert.Equal("Vehicle 1", GameManager.instance.bike.name);
@@ -96,6 +96,6 @@ public class RuleTests : Game
         Scene.Build();
         Do("wait 0.02", "click RestorePurchases");
         Assert.Equal(-1, GameManager.instance.CrashProtections);
-        Assert.False(GameManager.instance.unlockedAstronauts[1]);
+        Assert.False(GameManager.instance.unlockedCars[1]);
     }
 }
