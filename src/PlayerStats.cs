@@ -59,7 +59,7 @@ public class PlayerStats : SingletonBehaviour<PlayerStats>
 		// before "CP2".
 		checkpoints.Sort((Checkpoint x, Checkpoint y) =>
 		{
-			return string.Compare(((Component)x).gameObject.name, ((Component)y).gameObject.name);
+			return string.Compare(x.gameObject.name, y.gameObject.name);
 		});
 
 
@@ -87,22 +87,22 @@ public class PlayerStats : SingletonBehaviour<PlayerStats>
 		roundedSeconds = Mathf.CeilToInt((int)checkPointTime);
 		checkpointTimeLabel.text = (roundedSeconds / 60).ToString("0") + ":" + (roundedSeconds % 60).ToString("00");
 		
-		if (checkPointTime <= 0 && SingletonBehaviour<GameManager>.instance.bike != null)
+		if (checkPointTime <= 0 && GameManager.instance.bike != null)
 		{
-			SingletonBehaviour<GameManager>.instance.bike.GetComponent<BikeBehaviour>().dead = true;
-			SingletonBehaviour<GUIController>.instance.GameOver();
+			GameManager.instance.bike.GetComponent<BikeBehaviour>().dead = true;
+			GUIController.instance.GameOver();
 		}
 
-		if (SingletonBehaviour <GameManager>.instance.bike != null)
+		if (GameManager.instance.bike != null)
 		{
-			speedLabel.text = (SingletonBehaviour<GameManager>.instance.bikeBehaviour.speed * 1.6f).ToString("0");
+			speedLabel.text = (GameManager.instance.bikeBehaviour.speed * 1.6f).ToString("0");
 			// An rpm of 0 points the needle at -90 degrees, the rest pose set in Awake and
 			// GameStart. An rpm of 1 gives +90.
-			rpmPivot.rotation = Quaternion.Euler(0, 180, (SingletonBehaviour<GameManager>.instance.bikeBehaviour.rpm * 180) - 90);
+			rpmPivot.rotation = Quaternion.Euler(0, 180, (GameManager.instance.bikeBehaviour.rpm * 180) - 90);
 		}
 
 		// A count of -1 means there is no limit.
-		crashProtectionsLabel.text = SingletonBehaviour<GameManager>.instance.CrashProtections == -1 ? "unlimited" : "" + SingletonBehaviour<GameManager>.instance.CrashProtections;
+		crashProtectionsLabel.text = GameManager.instance.CrashProtections == -1 ? "unlimited" : "" + GameManager.instance.CrashProtections;
 	}
 	
 	public void TryToCheckPoint(Checkpoint checkpoint)
