@@ -34,7 +34,7 @@ public class ObectBomb : MonoBehaviour
             isHit = true;
             Debug.Log("Object Bomb : " + collision.gameObject.tag);
 
-            effectPrefab = (GameObject)Instantiate(particlePrefab, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z), Quaternion.Euler(0f, 0.0f, 0.0f));
+            effectPrefab = (GameObject)Instantiate(particlePrefab, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z), Quaternion.identity);
 
             bombsound.Play();
 
