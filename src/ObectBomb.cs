@@ -10,7 +10,7 @@ public class ObectBomb : MonoBehaviour
     public GameObject particlePrefab;
     public AudioSource bombsound;
     bool isHit;
-    GameObject effectPrefab;
+    GameObject effect;
     void Start()
     {
         isHit = false;
@@ -34,7 +34,7 @@ public class ObectBomb : MonoBehaviour
             isHit = true;
             Debug.Log("Object Bomb : " + collision.gameObject.tag);
 
-            effectPrefab = (GameObject)Instantiate(particlePrefab, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z), Quaternion.identity);
+            effect = (GameObject)Instantiate(particlePrefab, new Vector3(transform.position.x, transform.position.y + 3, transform.position.z), Quaternion.identity);
 
             bombsound.Play();
 
