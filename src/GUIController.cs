@@ -403,6 +403,6 @@ public class GUIController : SingletonBehaviour<GUIController>
     void SetUnLock(int index)
     {
         ButtonLstCar.transform.FindChild("Button - Unlock").gameObject.SetActive(!GameManager.instance.unlockedCars[index]);
-        LoadingLstCar.transform.FindChild("Bike " + index).gameObject.transform.FindChild("Label").gameObject.SetActive(!GameManager.instance.unlockedCars[index]);
+        LoadingLstCar.transform.FindChild("Bike " + index).FindChild("Label").gameObject.SetActive(!GameManager.instance.unlockedCars[index]);
     }
 }
